@@ -53,7 +53,7 @@ public class RoundTests : Game
     {
         StartRound();
         int thrusts = 0;
-        for (int step = 0; step < 10; step++)
+        for (int step = 0; step < 20; step++)
         {
             int fuel = Rocket.fuel;
             float height = Rocket.transform.position.y, rise = RocketBody.velocity.y, size = CameraSize;
@@ -68,7 +68,7 @@ public class RoundTests : Game
                 Assert.Equal(rise + 2.5f * 0.02f, RocketBody.velocity.y, 4);
             }
         }
-        Assert.Equal(2, thrusts);
+        Assert.Equal(4, thrusts);
 
         float fastest = 0;
         for (int step = 0; step < 750; step++)

@@ -82,6 +82,9 @@ public class WorldTests : Game
         Step();
         Assert.Equal(flap - 0.15f, plane.mainRotor.transform.localScale.y, 4);
         Assert.InRange(PlacedFrom(plane.gameObject, 6.5f).y, 10.9f, 20.1f);
+        Rocket.shouldOrthographicallyZoomOut = true;
+        Assert.InRange(PlacedFrom(plane.gameObject, 20.5f).y, -20.6f, -20.4f);
+        Assert.InRange(PlacedFrom(plane.gameObject, 21.5f).y, 20.9f, 30.1f);
 
         plane.transform.position = new Vector3(-1, 0.5f, 0);
         Assert.Contains("sounds=[Metal Hit 2.wav]", Run("wait 0.02"));
@@ -100,20 +103,22 @@ public class WorldTests : Game
             Step();
         }
         GameObject boost = Find("UPBoost");
-        Vector3 placed;
-        do
+        int visible = 0;
+        for (int placement = 0; placement < 100 || !boost.GetComponent<SpriteRenderer>().enabled; placement++)
         {
-            placed = PlacedFrom(boost, 7);
+            Vector3 placed = PlacedFrom(boost, 7);
             Assert.InRange(placed.y, 10.9f, 17.1f);
             Assert.InRange(placed.x, -7.1f, 6.1f);
-            if (!boost.GetComponent<SpriteRenderer>().enabled)
+            if (boost.GetComponent<SpriteRenderer>().enabled)
             {
-                boost.transform.position = Rocket.transform.position;
-                Assert.DoesNotContain("UP Sound", Run("wait 0.02"));
-                Assert.False(Rocket.shouldOrthographicallyZoomOut);
+                visible++;
+                continue;
             }
+            boost.transform.position = Rocket.transform.position;
+            Assert.DoesNotContain("UP Sound", Run("wait 0.02"));
+            Assert.False(Rocket.shouldOrthographicallyZoomOut);
         }
-        while (!boost.GetComponent<SpriteRenderer>().enabled);
+        Assert.InRange(visible, 10, 40);
 
         boost.transform.position = Rocket.transform.position;
         float rise = RocketBody.velocity.y;
