@@ -41,7 +41,10 @@ public static class Host
                 {
                     note = "no button " + words[1] + " is shown; ";
                 }
-                button?.onClick.Invoke();
+                else
+                {
+                    button.onClick.Invoke();
+                }
                 break;
             case "slide":
                 Slider slider = GameObject.Find("Slider")?.GetComponent<Slider>();

@@ -63,7 +63,7 @@ public static class Scene0
         sky.back2 = Make("Back2", null, 0, 50);
         sky.back3 = Make("Back3", null, 0, 70);
 
-        GameObject screen = Canvas("Canvas1", true, out rocket.canvas1);
+        GameObject screen = CanvasObject("Canvas1", true, out rocket.canvas1);
         rocket.logo = Animated("Logo", screen);
         rocket.scoreText = Animated("Score", screen).AddComponent<Text>();
         GameObject slider = UI("Slider", screen, false);
@@ -93,7 +93,7 @@ public static class Scene0
         rocket.scoreBlackEffect = UI("ScoreBlackEffect", screen, false);
         rocket.blackImage = Animated("BlackImage", screen);
 
-        GameObject shop = Canvas("ShopCanvas", false, out rocket.canvas2);
+        GameObject shop = CanvasObject("ShopCanvas", false, out rocket.canvas2);
         rocket.fuelButton = Button("Fuel", shop, rocket.FUEL);
         rocket.topSpeedButton = Button("TopSpeed", shop, rocket.TOPSPEED);
         rocket.accelerationButton = Button("Acceleration", shop, rocket.ACCELERATION);
@@ -103,9 +103,9 @@ public static class Scene0
         rocket.moneyObject2 = Labeled(Animated("ShopMoney", shop));
         Button("ShopBack", shop, rocket.BACK);
 
-        Canvas("EndGameCanvas", false, out rocket.endgameCanvas);
-        Button("InfoBack", Canvas("InfoCanvas", false, out rocket.infoCanvas), rocket.BACK);
-        GameObject menu = Canvas("MainMenuButtons", true, out rocket.mainMenuButtonsCanvas);
+        CanvasObject("EndGameCanvas", false, out rocket.endgameCanvas);
+        Button("InfoBack", CanvasObject("InfoCanvas", false, out rocket.infoCanvas), rocket.BACK);
+        GameObject menu = CanvasObject("MainMenuButtons", true, out rocket.mainMenuButtonsCanvas);
         Button("MenuShop", menu, rocket.SHOP);
         Button("MenuInfo", menu, rocket.InfoButtonPressed);
     }
@@ -158,7 +158,7 @@ public static class Scene0
         return made;
     }
 
-    private static GameObject Canvas(string name, bool active, out Canvas canvas)
+    private static GameObject CanvasObject(string name, bool active, out Canvas canvas)
     {
         GameObject made = UI(name, null, active);
         canvas = made.AddComponent<Canvas>();

@@ -243,7 +243,7 @@ namespace UnityEngine
         private static List<MonoBehaviour> Behaviours() => Active().SelectMany(o => o.GetComponents<MonoBehaviour>()).Where(b => b.enabled).ToList();
         private static List<Collider2D> Colliders() => Active().SelectMany(o => o.GetComponents<Collider2D>()).Where(c => c.enabled).ToList();
 
-        internal static void Send(GameObject target, string message, object argument = null) => target.GetComponents<MonoBehaviour>().ToList().ForEach(b => Send(b, message, argument));
+        private static void Send(GameObject target, string message, object argument = null) => target.GetComponents<MonoBehaviour>().ToList().ForEach(b => Send(b, message, argument));
 
         // Calls a message method by name, private ones too, as Unity does.
         private static void Send(MonoBehaviour behaviour, string message, object argument = null)

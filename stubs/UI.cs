@@ -37,9 +37,10 @@ namespace UnityEngine.UI
             get => sliderValue;
             set
             {
-                if (sliderValue != Math.Clamp(value, 0f, 1f))
+                float clamped = Math.Clamp(value, 0f, 1f);
+                if (sliderValue != clamped)
                 {
-                    sliderValue = Math.Clamp(value, 0f, 1f);
+                    sliderValue = clamped;
                     onValueChanged.Invoke();
                 }
             }

@@ -35,10 +35,10 @@ public abstract class Game
         string status = "";
         for (int step = 0; step < 5000 && Rocket.shouldChangeMoneyValue; step++)
         {
-            status = Run("wait 0.02");
+            status = Step();
         }
         return status;
     }
 
-    protected static void Step() => Run("wait 0.02");
+    protected static string Step() => Run("wait 0.02");
 }

@@ -54,7 +54,7 @@ public class WorldTests : Game
     {
         HelicopterRotors helicopter = Find("Helicopter").GetComponent<HelicopterRotors>();
         helicopter.transform.position = new Vector3(1, 0.5f, 0);
-        Assert.Contains("sounds=[Metal Hit 1.wav]", Run("wait 0.02"));
+        Assert.Contains("sounds=[Metal Hit 1.wav]", Step());
         Step();
         foreach (GameObject part in new[] { helicopter.gameObject, helicopter.mainRotor, helicopter.backRotor })
         {
@@ -87,7 +87,7 @@ public class WorldTests : Game
         Assert.InRange(PlacedFrom(plane.gameObject, 21.5f).y, 20.9f, 30.1f);
 
         plane.transform.position = new Vector3(-1, 0.5f, 0);
-        Assert.Contains("sounds=[Metal Hit 2.wav]", Run("wait 0.02"));
+        Assert.Contains("sounds=[Metal Hit 2.wav]", Step());
         Step();
         Assert.Equal(1f, Body(plane.mainRotor).gravityScale);
         Assert.True(Body(plane.gameObject).velocity.x < -5);
@@ -115,20 +115,20 @@ public class WorldTests : Game
                 continue;
             }
             boost.transform.position = Rocket.transform.position;
-            Assert.DoesNotContain("UP Sound", Run("wait 0.02"));
+            Assert.DoesNotContain("UP Sound", Step());
             Assert.False(Rocket.shouldOrthographicallyZoomOut);
         }
         Assert.InRange(visible, 10, 40);
 
         boost.transform.position = Rocket.transform.position;
         float rise = RocketBody.velocity.y;
-        Assert.Contains("UP Sound.wav", Run("wait 0.02"));
+        Assert.Contains("UP Sound.wav", Step());
         Assert.InRange(RocketBody.velocity.y - rise, 3.94f, 4.06f);
         Assert.Equal(CameraSize, Rocket.orthographicSizeToReturnTo);
         boost.transform.position = Rocket.transform.position + new Vector3(0, 3, 0);
         Step();
         boost.transform.position = Rocket.transform.position;
-        Assert.DoesNotContain("UP Sound", Run("wait 0.02"));
+        Assert.DoesNotContain("UP Sound", Step());
         boost.transform.position = Rocket.transform.position + new Vector3(0, 1000, 0);
 
         float widest = 0;
