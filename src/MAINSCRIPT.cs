@@ -291,9 +291,9 @@ public class MAINSCRIPT : MonoBehaviour
 				fuelGauge.GetComponent<Animation>().Play ("FuelFadeOut");
 				scoreText.GetComponent<Animation>().Play ("ScoreGoIn");
                 theCamera.GetComponent<Animation>().Stop ();
-				// The whole height is paid out as money. Money is saved only in REPLAY or when an
-				// upgrade is bought.
+				// The whole height is paid out as money and saved at once, as the high score is.
 				money += score;
+				PlayerPrefs.SetInt ("Money", money);
 				moneyObject.GetComponent<Animation>().Play ("MoneyFadeIn");
                 moneyObject.GetComponentInChildren<Text>().text = money.ToString();
                 redCounter.GetComponentInChildren<Text>().text = redDiamonds.ToString();

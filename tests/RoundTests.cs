@@ -133,6 +133,9 @@ public class RoundTests : Game
         Run("wait 2");
         Assert.Equal(highest, Rocket.score);
         Assert.Equal(100 + highest, Rocket.money);
+
+        Host.Start();
+        Assert.Equal(100 + highest, Rocket.money);
     }
 
     [Fact]
