@@ -124,12 +124,16 @@ public class MAINSCRIPT : MonoBehaviour
         audioSources = GetComponents<AudioSource>();
     }
 
-	void FixedUpdate ()
+	void Update ()
 	{
         if (Input.GetKeyDown(KeyCode.Escape))
         {
             Application.Quit();
         }
+	}
+
+	void FixedUpdate ()
+	{
         transform.rotation = Quaternion.Euler (new Vector3 (0, 0, 0));
         // Tilts the rocket by up to 45 degrees from the slider. A value of 1 gives -45 on z, and 0
         // points it straight up.
