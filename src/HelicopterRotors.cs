@@ -181,6 +181,7 @@ public class HelicopterRotors : MonoBehaviour
 			this.mainRotor.transform.localPosition = this.mainRotorPos;
 			this.backRotor.transform.localPosition = this.backRotorPos;
 			this.mainRotor.GetComponent<Rigidbody2D>().velocity = Vector2.zero;
+			this.mainRotor.GetComponent<Rigidbody2D>().angularVelocity = 0f;
 			this.backRotor.GetComponent<Rigidbody2D>().velocity = Vector2.zero;
 			this.backRotor.GetComponent<Rigidbody2D>().angularVelocity = 0f;
 			this.backRotor.GetComponent<Rigidbody2D>().AddTorque(500f);
@@ -245,6 +246,7 @@ public class HelicopterRotors : MonoBehaviour
 			this.mainRotor.transform.localPosition = this.mainRotorPos;
 			this.backRotor.transform.localPosition = this.backRotorPos;
 			this.mainRotor.GetComponent<Rigidbody2D>().velocity = Vector2.zero;
+			this.mainRotor.GetComponent<Rigidbody2D>().angularVelocity = 0f;
 			this.backRotor.GetComponent<Rigidbody2D>().velocity = Vector2.zero;
 			this.backRotor.GetComponent<Rigidbody2D>().angularVelocity = 0f;
 			this.backRotor.GetComponent<Rigidbody2D>().AddTorque(500f);

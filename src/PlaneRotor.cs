@@ -131,6 +131,7 @@ public class PlaneRotor : MonoBehaviour
             transform.position = startPos;
             mainRotor.transform.localPosition = mainRotorPos;
             mainRotor.GetComponent<Rigidbody2D>().velocity = Vector2.zero;
+            mainRotor.GetComponent<Rigidbody2D>().angularVelocity = 0f;
             GetComponent<Rigidbody2D>().angularVelocity = 0f;
             GetComponent<Rigidbody2D>().velocity = Vector2.zero;
             transform.rotation = originalRotation;
@@ -188,6 +189,7 @@ public class PlaneRotor : MonoBehaviour
             transform.position = startPos;
             mainRotor.transform.localPosition = mainRotorPos;
             mainRotor.GetComponent<Rigidbody2D>().velocity = Vector2.zero;
+            mainRotor.GetComponent<Rigidbody2D>().angularVelocity = 0f;
             GetComponent<Rigidbody2D>().angularVelocity = 0f;
             GetComponent<Rigidbody2D>().velocity = Vector2.zero;
             transform.rotation = originalRotation;
