@@ -144,6 +144,17 @@ public class HelicopterRotors : MonoBehaviour
 		if (base.transform.position.y < this.rocket.transform.position.y - 21f)
 		{
 			this.startPos = this.rocket.transform.position;
+			// The int Range upper bound is exclusive. A zoomed-out respawn lands 21–30 units above
+			// the rocket; otherwise 11–20 units. The x offset is 0–10 units, away from the
+			// direction of travel, and one of more than 6 lands 2–14 units above instead.
+			if (this.rocket.GetComponent<MAINSCRIPT>().shouldOrthographicallyZoomOut)
+			{
+				this.random1 = UnityEngine.Random.Range(21, 31);
+			}
+			else
+			{
+				this.random1 = UnityEngine.Random.Range(11, 21);
+			}
 			if (base.transform.rotation.y == 1f)
 			{
 				float leftOffset = UnityEngine.Random.Range(0f, -10f);
@@ -161,17 +172,6 @@ public class HelicopterRotors : MonoBehaviour
 					this.random1 = UnityEngine.Random.Range(2, 15);
 				}
 				this.startPos.x += rightOffset;
-			}
-			// The int Range upper bound is exclusive. A zoomed-out respawn lands 21–30 units above
-			// the rocket; otherwise 11–20 units. The x offset is 0–10 units, away from the
-			// direction of travel.
-			if (this.rocket.GetComponent<MAINSCRIPT>().shouldOrthographicallyZoomOut)
-			{
-				this.random1 = UnityEngine.Random.Range(21, 31);
-			}
-			else
-			{
-				this.random1 = UnityEngine.Random.Range(11, 21);
 			}
 			this.startPos.y += (float)this.random1;
 			base.transform.position = this.startPos;
@@ -215,6 +215,14 @@ public class HelicopterRotors : MonoBehaviour
 		if (base.transform.position.y < this.rocket.transform.position.y - 6f)
 		{
 			this.startPos = this.rocket.transform.position;
+			if (this.rocket.GetComponent<MAINSCRIPT>().shouldOrthographicallyZoomOut)
+			{
+				this.random1 = UnityEngine.Random.Range(21, 31);
+			}
+			else
+			{
+				this.random1 = UnityEngine.Random.Range(11, 21);
+			}
 			if (base.transform.rotation.y == 1f)
 			{
 				float leftOffset = UnityEngine.Random.Range(0f, -10f);
@@ -232,14 +240,6 @@ public class HelicopterRotors : MonoBehaviour
 					this.random1 = UnityEngine.Random.Range(2, 15);
 				}
 				this.startPos.x += rightOffset;
-			}
-			if (this.rocket.GetComponent<MAINSCRIPT>().shouldOrthographicallyZoomOut)
-			{
-				this.random1 = UnityEngine.Random.Range(21, 31);
-			}
-			else
-			{
-				this.random1 = UnityEngine.Random.Range(11, 21);
 			}
 			this.startPos.y += (float)this.random1;
 			base.transform.position = this.startPos;

@@ -93,6 +93,16 @@ public class PlaneRotor : MonoBehaviour
         if (transform.position.y < rocket.transform.position.y - 21)
         {
             startPos = rocket.transform.position;
+            // Integer Range excludes its maximum, so the plane is placed 21 to 30 units above when
+            // zoomed out, else 11 to 20, and 2 to 14 when placed more than 6 units to the side.
+            if (rocket.GetComponent<MAINSCRIPT>().shouldOrthographicallyZoomOut == true)
+            {
+                random1 = Random.Range(21, 31);
+            }
+            else
+            {
+                random1 = Random.Range(11, 21);
+            }
             // The x offset goes opposite to the push, so the plane enters moving toward the
             // rocket's column.
             if (transform.rotation.y == 1f)
@@ -112,17 +122,6 @@ public class PlaneRotor : MonoBehaviour
                     random1 = Random.Range(2, 15);
                 }
                 startPos.x += value;
-            }
-
-            // Integer Range excludes its maximum, so the plane is placed 21 to 30 units above when
-            // zoomed out, else 11 to 20.
-            if (rocket.GetComponent<MAINSCRIPT>().shouldOrthographicallyZoomOut == true)
-            {
-                random1 = Random.Range(21, 31);
-            }
-            else
-            {
-                random1 = Random.Range(11, 21);
             }
             
             startPos.y += random1;
@@ -157,6 +156,14 @@ public class PlaneRotor : MonoBehaviour
         if (transform.position.y < rocket.transform.position.y - 6)
         {
             startPos = rocket.transform.position;
+            if (rocket.GetComponent<MAINSCRIPT>().shouldOrthographicallyZoomOut == true)
+            {
+                random1 = Random.Range(21, 31);
+            }
+            else
+            {
+                random1 = Random.Range(11, 21);
+            }
             if (transform.rotation.y == 1f)
             {
                 float value = Random.Range(0f, -10f);
@@ -174,15 +181,6 @@ public class PlaneRotor : MonoBehaviour
                     random1 = Random.Range(2, 15);
                 }
                 startPos.x += value;
-            }
-
-            if (rocket.GetComponent<MAINSCRIPT>().shouldOrthographicallyZoomOut == true)
-            {
-                random1 = Random.Range(21, 31);
-            }
-            else
-            {
-                random1 = Random.Range(11, 21);
             }
 
             startPos.y += random1;

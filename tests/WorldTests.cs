@@ -12,6 +12,13 @@ public class WorldTests : Game
         return target.transform.position - rocket;
     }
 
+    // Low to high above the rocket, or 2 to 14 when placed more than 6 to the side (before the step's drift).
+    private static void AssertHeight(GameObject target, Vector3 placed, float low, float high)
+    {
+        bool side = System.Math.Abs(placed.x - Body(target).velocity.x * Time.deltaTime) > 6;
+        Assert.InRange(placed.y, side ? 1.9f : low, side ? 14.1f : high);
+    }
+
     [Fact]
     public void Helicopters_drift_by_their_facing_with_flapping_and_spinning_rotors()
     {
@@ -35,7 +42,7 @@ public class WorldTests : Game
         for (int placement = 0; placement < 20; placement++)
         {
             Vector3 placed = PlacedFrom(helicopter, 6.5f);
-            Assert.InRange(placed.y, 10.9f, 20.1f);
+            AssertHeight(helicopter, placed, 10.9f, 20.1f);
             Assert.InRange(placed.x, -0.1f, 10.1f);
             Assert.InRange(PlacedFrom(turned, 6.5f).x, -10.1f, 0.1f);
         }
@@ -45,7 +52,7 @@ public class WorldTests : Game
         Assert.InRange(PlacedFrom(helicopter, 20.5f).y, -20.6f, -20.4f);
         for (int placement = 0; placement < 20; placement++)
         {
-            Assert.InRange(PlacedFrom(helicopter, 21.5f).y, 20.9f, 30.1f);
+            AssertHeight(helicopter, PlacedFrom(helicopter, 21.5f), 20.9f, 30.1f);
         }
     }
 
@@ -81,10 +88,10 @@ public class WorldTests : Game
         float flap = plane.mainRotor.transform.localScale.y;
         Step();
         Assert.Equal(flap - 0.15f, plane.mainRotor.transform.localScale.y, 4);
-        Assert.InRange(PlacedFrom(plane.gameObject, 6.5f).y, 10.9f, 20.1f);
+        AssertHeight(plane.gameObject, PlacedFrom(plane.gameObject, 6.5f), 10.9f, 20.1f);
         Rocket.shouldOrthographicallyZoomOut = true;
         Assert.InRange(PlacedFrom(plane.gameObject, 20.5f).y, -20.6f, -20.4f);
-        Assert.InRange(PlacedFrom(plane.gameObject, 21.5f).y, 20.9f, 30.1f);
+        AssertHeight(plane.gameObject, PlacedFrom(plane.gameObject, 21.5f), 20.9f, 30.1f);
 
         plane.transform.position = new Vector3(-1, 0.5f, 0);
         Assert.Contains("sounds=[Metal Hit 2.wav]", Step());
