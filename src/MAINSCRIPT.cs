@@ -547,6 +547,9 @@ public class MAINSCRIPT : MonoBehaviour
         canvas2.gameObject.SetActive(false);
         infoCanvas.gameObject.SetActive(false);
         blackImage.gameObject.SetActive(false);
+        moneyObject.SetActive(true);
+        highScoreObject.SetActive(true);
+        scoreText.gameObject.SetActive(true);
         startGameDetectorObject.SetActive(true);
         mainMenuButtonsCanvas.gameObject.SetActive(true);
     }

@@ -217,6 +217,7 @@ public class RoundTests : Game
         Run("click InfoBack");
         Assert.False(Rocket.infoCanvas.gameObject.activeSelf);
         Assert.True(Rocket.mainMenuButtonsCanvas.gameObject.activeSelf);
+        Assert.True(Rocket.moneyObject.activeSelf && Rocket.highScoreObject.activeSelf && Rocket.scoreText.gameObject.activeSelf);
         Assert.True(Rocket.startGameDetectorObject.activeSelf);
 
         StartRound();
