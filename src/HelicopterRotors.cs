@@ -28,7 +28,7 @@ public class HelicopterRotors : MonoBehaviour
 
 	public float GetAwayForce = 500f;
 
-	private int random1;
+	private int heightAboveRocket;
 
 	private Quaternion originalRotation;
 
@@ -149,18 +149,18 @@ public class HelicopterRotors : MonoBehaviour
 			// direction of travel, and one of more than 6 lands 2–14 units above instead.
 			if (this.rocket.GetComponent<MAINSCRIPT>().shouldOrthographicallyZoomOut)
 			{
-				this.random1 = UnityEngine.Random.Range(21, 31);
+				this.heightAboveRocket = UnityEngine.Random.Range(21, 31);
 			}
 			else
 			{
-				this.random1 = UnityEngine.Random.Range(11, 21);
+				this.heightAboveRocket = UnityEngine.Random.Range(11, 21);
 			}
 			if (base.transform.rotation.y == 1f)
 			{
 				float leftOffset = UnityEngine.Random.Range(0f, -10f);
 				if (leftOffset < -6f)
 				{
-					this.random1 = UnityEngine.Random.Range(2, 15);
+					this.heightAboveRocket = UnityEngine.Random.Range(2, 15);
 				}
 				this.startPos.x += leftOffset;
 			}
@@ -169,11 +169,11 @@ public class HelicopterRotors : MonoBehaviour
 				float rightOffset = UnityEngine.Random.Range(0f, 10f);
 				if (rightOffset > 6f)
 				{
-					this.random1 = UnityEngine.Random.Range(2, 15);
+					this.heightAboveRocket = UnityEngine.Random.Range(2, 15);
 				}
 				this.startPos.x += rightOffset;
 			}
-			this.startPos.y += (float)this.random1;
+			this.startPos.y += this.heightAboveRocket;
 			base.transform.position = this.startPos;
 			// The parts must be reset in this order: position, then velocities, then rotation,
 			// then gravity off. Only after that is the drift force re-applied. Otherwise leftover
@@ -217,18 +217,18 @@ public class HelicopterRotors : MonoBehaviour
 			this.startPos = this.rocket.transform.position;
 			if (this.rocket.GetComponent<MAINSCRIPT>().shouldOrthographicallyZoomOut)
 			{
-				this.random1 = UnityEngine.Random.Range(21, 31);
+				this.heightAboveRocket = UnityEngine.Random.Range(21, 31);
 			}
 			else
 			{
-				this.random1 = UnityEngine.Random.Range(11, 21);
+				this.heightAboveRocket = UnityEngine.Random.Range(11, 21);
 			}
 			if (base.transform.rotation.y == 1f)
 			{
 				float leftOffset = UnityEngine.Random.Range(0f, -10f);
 				if (leftOffset < -6f)
 				{
-					this.random1 = UnityEngine.Random.Range(2, 15);
+					this.heightAboveRocket = UnityEngine.Random.Range(2, 15);
 				}
 				this.startPos.x += leftOffset;
 			}
@@ -237,11 +237,11 @@ public class HelicopterRotors : MonoBehaviour
 				float rightOffset = UnityEngine.Random.Range(0f, 10f);
 				if (rightOffset > 6f)
 				{
-					this.random1 = UnityEngine.Random.Range(2, 15);
+					this.heightAboveRocket = UnityEngine.Random.Range(2, 15);
 				}
 				this.startPos.x += rightOffset;
 			}
-			this.startPos.y += (float)this.random1;
+			this.startPos.y += this.heightAboveRocket;
 			base.transform.position = this.startPos;
 			this.mainRotor.transform.localPosition = this.mainRotorPos;
 			this.backRotor.transform.localPosition = this.backRotorPos;

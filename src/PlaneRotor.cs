@@ -11,7 +11,7 @@ public class PlaneRotor : MonoBehaviour
     public GameObject soundObject;
     public Vector3 rotorSize;
     public Vector3 startPos;
-    private int random1;
+    private int heightAboveRocket;
     public Vector3 mainRotorPos;
     public Vector3 backRotorPos;
     private Quaternion originalRotation;
@@ -97,34 +97,34 @@ public class PlaneRotor : MonoBehaviour
             // zoomed out, else 11 to 20, and 2 to 14 when placed more than 6 units to the side.
             if (rocket.GetComponent<MAINSCRIPT>().shouldOrthographicallyZoomOut == true)
             {
-                random1 = Random.Range(21, 31);
+                heightAboveRocket = Random.Range(21, 31);
             }
             else
             {
-                random1 = Random.Range(11, 21);
+                heightAboveRocket = Random.Range(11, 21);
             }
             // The x offset goes opposite to the push, so the plane enters moving toward the
             // rocket's column.
             if (transform.rotation.y == 1f)
             {
-                float value = Random.Range(0f, -10f);
-                if (value < -6)
+                float leftOffset = Random.Range(0f, -10f);
+                if (leftOffset < -6)
                 {
-                    random1 = Random.Range(2, 15);
+                    heightAboveRocket = Random.Range(2, 15);
                 }
-                startPos.x += value;
+                startPos.x += leftOffset;
             }
             else
             {
-                float value = Random.Range(0f, 10f);
-                if (value > 6)
+                float rightOffset = Random.Range(0f, 10f);
+                if (rightOffset > 6)
                 {
-                    random1 = Random.Range(2, 15);
+                    heightAboveRocket = Random.Range(2, 15);
                 }
-                startPos.x += value;
+                startPos.x += rightOffset;
             }
             
-            startPos.y += random1;
+            startPos.y += heightAboveRocket;
             // Motion, rotation and gravity are cleared before the new push so leftover bounce is
             // not added to the fresh drift.
             transform.position = startPos;
@@ -158,32 +158,32 @@ public class PlaneRotor : MonoBehaviour
             startPos = rocket.transform.position;
             if (rocket.GetComponent<MAINSCRIPT>().shouldOrthographicallyZoomOut == true)
             {
-                random1 = Random.Range(21, 31);
+                heightAboveRocket = Random.Range(21, 31);
             }
             else
             {
-                random1 = Random.Range(11, 21);
+                heightAboveRocket = Random.Range(11, 21);
             }
             if (transform.rotation.y == 1f)
             {
-                float value = Random.Range(0f, -10f);
-                if (value < -6)
+                float leftOffset = Random.Range(0f, -10f);
+                if (leftOffset < -6)
                 {
-                    random1 = Random.Range(2, 15);
+                    heightAboveRocket = Random.Range(2, 15);
                 }
-                startPos.x += value;
+                startPos.x += leftOffset;
             }
             else
             {
-                float value = Random.Range(0f, 10f);
-                if (value > 6)
+                float rightOffset = Random.Range(0f, 10f);
+                if (rightOffset > 6)
                 {
-                    random1 = Random.Range(2, 15);
+                    heightAboveRocket = Random.Range(2, 15);
                 }
-                startPos.x += value;
+                startPos.x += rightOffset;
             }
 
-            startPos.y += random1;
+            startPos.y += heightAboveRocket;
             transform.position = startPos;
             mainRotor.transform.localPosition = mainRotorPos;
             mainRotor.GetComponent<Rigidbody2D>().velocity = Vector2.zero;
