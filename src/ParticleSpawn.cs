@@ -6,7 +6,7 @@ public class ParticleSpawn : MonoBehaviour {
     private int random1;
     private Vector3 position;
     private Vector3 startPos;
-    private bool i = true;
+    private bool firstPush = true;
 
 	// Use this for initialization
 	void Start () {
@@ -21,24 +21,24 @@ public class ParticleSpawn : MonoBehaviour {
         if (rocket.transform.position.y - 5.5f > transform.position.y)
         {
             startPos = rocket.transform.position;
-            int random1 = Random.Range(11, 21);
-            float random2 = Random.Range(-10f, 10f);
-            if (random2 < -6f || random2 > 6f)
+            int heightAboveRocket = Random.Range(11, 21);
+            float sideOffset = Random.Range(-10f, 10f);
+            if (sideOffset < -6f || sideOffset > 6f)
             {
-                random1 = Random.Range(2, 15);
+                heightAboveRocket = Random.Range(2, 15);
             }
-            startPos.x += random2;
-            startPos.y += random1;
+            startPos.x += sideOffset;
+            startPos.y += heightAboveRocket;
             transform.position = startPos;
         }
 
         // On the first step the rocket is moving, a single downward push of between 280 and 770 is
         // applied. The flag stops it from being applied again.
-        if (rocket.GetComponent<MAINSCRIPT>().move && i)
+        if (rocket.GetComponent<MAINSCRIPT>().move && firstPush)
         {
-            float random1 = Random.Range(-40f, -110f);
-            GetComponent<Rigidbody2D>().AddForce(new Vector3(0,random1 * 7,0));
-            i = false;
+            float push = Random.Range(-40f, -110f);
+            GetComponent<Rigidbody2D>().AddForce(new Vector3(0,push * 7,0));
+            firstPush = false;
         }
     }
 }

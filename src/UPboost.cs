@@ -10,9 +10,9 @@ public class UPboost : MonoBehaviour
     public GameObject theCamera;
     public GameObject soundObject;
     private Vector3 position;
-    private int random1;
-    private int random2;
-    private int random3;
+    private int heightAboveRocket;
+    private int sideOffset;
+    private int visibilityRoll;
     private bool firstTime = true;
 
     // Use this for initialization
@@ -28,16 +28,16 @@ public class UPboost : MonoBehaviour
         if (rocket.transform.position.y - 6.5f > transform.position.y)
         {
             GetComponent<Animation>().Play("UPBoosterToOriginalSize");
-            random1 = Random.Range(11, 18);
-            random2 = Random.Range(-7, 7);
-            random3 = Random.Range(0, 4);
+            heightAboveRocket = Random.Range(11, 18);
+            sideOffset = Random.Range(-7, 7);
+            visibilityRoll = Random.Range(0, 4);
 
             position = rocket.transform.position;
-            position.x += random2;
-            position.y += random1;
+            position.x += sideOffset;
+            position.y += heightAboveRocket;
             transform.position = position;
             firstTime = true;
-            if (random3 == 3)
+            if (visibilityRoll == 3)
             {
                 GetComponent<SpriteRenderer>().enabled = true;
                 transform.GetChild(0).gameObject.SetActive(true);
