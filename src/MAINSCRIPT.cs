@@ -372,9 +372,9 @@ public class MAINSCRIPT : MonoBehaviour
 		// Upgrade price is 150 times the number of purchases squared, plus 300. This gives 300,
 		// 450, 900, 1650 and so on. The same formula is repeated in FUEL, TOPSPEED and
 		// ACCELERATION.
-		fuelButton.GetComponentInChildren<Text> ().text = "$" + (((int)Mathf.Pow((float)timesBoughtFuel, 2) * 150) + 300).ToString ();
-		topSpeedButton.GetComponentInChildren<Text> ().text = "$" + (((int)Mathf.Pow((float)timesBoughtTopSpeed, 2) * 150) + 300).ToString ();
-		accelerationButton.GetComponentInChildren<Text> ().text = "$" + (((int)Mathf.Pow((float)timesBoughtAcceleration, 2) * 150) + 300).ToString ();
+		fuelButton.GetComponentInChildren<Text> ().text = "$" + (((int)Mathf.Pow(timesBoughtFuel, 2) * 150) + 300).ToString ();
+		topSpeedButton.GetComponentInChildren<Text> ().text = "$" + (((int)Mathf.Pow(timesBoughtTopSpeed, 2) * 150) + 300).ToString ();
+		accelerationButton.GetComponentInChildren<Text> ().text = "$" + (((int)Mathf.Pow(timesBoughtAcceleration, 2) * 150) + 300).ToString ();
 		fuelLevel.text = "LEVEL " + (timesBoughtFuel + 1).ToString ();
 		accelerationLevel.text = "LEVEL " + (timesBoughtAcceleration + 1).ToString ();
 		// Top speed counts as maxed after 7 purchases, which lifts maximumVelocity from 6 to 13.
@@ -390,7 +390,7 @@ public class MAINSCRIPT : MonoBehaviour
 	}
 	public void FUEL ()
 	{
-		fuelPrice = (((int)Mathf.Pow ((float)timesBoughtFuel, 2) * 150) + 300);
+		fuelPrice = (((int)Mathf.Pow (timesBoughtFuel, 2) * 150) + 300);
 		if (money >= fuelPrice)
         {
             soundObject.GetComponent<SoundScript>().PlayCashierSound();
@@ -400,11 +400,11 @@ public class MAINSCRIPT : MonoBehaviour
 			startingFuel += 130;
 			money -= fuelPrice;
 			timesBoughtFuel += 1;
-			PlayerPrefs.SetInt ("Fuel", (int)startingFuel);
-			PlayerPrefs.SetInt ("Money", (int)money);
-			PlayerPrefs.SetInt ("TimesBoughtFuel", (int)timesBoughtFuel);
+			PlayerPrefs.SetInt ("Fuel", startingFuel);
+			PlayerPrefs.SetInt ("Money", money);
+			PlayerPrefs.SetInt ("TimesBoughtFuel", timesBoughtFuel);
 			moneyObject2.GetComponentInChildren<Text> ().text = money.ToString ();
-			fuelButton.GetComponentInChildren<Text> ().text = "$" + (((int)Mathf.Pow ((float)timesBoughtFuel, 2) * 150) + 300).ToString ();
+			fuelButton.GetComponentInChildren<Text> ().text = "$" + (((int)Mathf.Pow (timesBoughtFuel, 2) * 150) + 300).ToString ();
 			fuelLevel.text = "LEVEL " + (timesBoughtFuel + 1).ToString ();
 		} else
         {
@@ -412,7 +412,7 @@ public class MAINSCRIPT : MonoBehaviour
 	}
 	public void TOPSPEED ()
 	{
-		topSpeedPrice = (((int)Mathf.Pow((float)timesBoughtTopSpeed, 2) * 150) + 300);
+		topSpeedPrice = (((int)Mathf.Pow(timesBoughtTopSpeed, 2) * 150) + 300);
 		// The purchase is blocked by the label text, so this string has to match the one set when
 		// the level is maxed.
 		if (money >= topSpeedPrice && topSpeedLevel.text != "MAX LEVEL")
@@ -422,11 +422,11 @@ public class MAINSCRIPT : MonoBehaviour
 			maximumVelocity += 1;
 			money -= topSpeedPrice;
 			timesBoughtTopSpeed += 1;
-			PlayerPrefs.SetFloat ("MaxSpeed", (float)maximumVelocity);
-			PlayerPrefs.SetInt ("Money", (int)money);
-			PlayerPrefs.SetInt ("TimesBoughtTopSpeed", (int)timesBoughtTopSpeed);
+			PlayerPrefs.SetFloat ("MaxSpeed", maximumVelocity);
+			PlayerPrefs.SetInt ("Money", money);
+			PlayerPrefs.SetInt ("TimesBoughtTopSpeed", timesBoughtTopSpeed);
 			moneyObject2.GetComponentInChildren<Text> ().text = money.ToString ();
-			topSpeedButton.GetComponentInChildren<Text> ().text = "$" + (((int)Mathf.Pow((float)timesBoughtTopSpeed, 2) * 150) + 300).ToString ();
+			topSpeedButton.GetComponentInChildren<Text> ().text = "$" + (((int)Mathf.Pow(timesBoughtTopSpeed, 2) * 150) + 300).ToString ();
 			if (timesBoughtTopSpeed > 6)
             {
 				topSpeedLevel.text = "MAX LEVEL";
@@ -441,7 +441,7 @@ public class MAINSCRIPT : MonoBehaviour
 	}
 	public void ACCELERATION ()
 	{
-		accelerationPrice = (((int)Mathf.Pow((float)timesBoughtAcceleration, 2) * 150) + 300);
+		accelerationPrice = (((int)Mathf.Pow(timesBoughtAcceleration, 2) * 150) + 300);
 		if (money >= accelerationPrice)
         {
             soundObject.GetComponent<SoundScript>().PlayCashierSound();
@@ -449,11 +449,11 @@ public class MAINSCRIPT : MonoBehaviour
 			acceleration += 0.15f;
 			money -= accelerationPrice;
 			timesBoughtAcceleration += 1;
-			PlayerPrefs.SetFloat ("Acceleration", (float)acceleration);
-			PlayerPrefs.SetInt ("Money", (int)money);
-			PlayerPrefs.SetInt ("TimesBoughtAcceleration", (int)timesBoughtAcceleration);
+			PlayerPrefs.SetFloat ("Acceleration", acceleration);
+			PlayerPrefs.SetInt ("Money", money);
+			PlayerPrefs.SetInt ("TimesBoughtAcceleration", timesBoughtAcceleration);
 			moneyObject2.GetComponentInChildren<Text> ().text = money.ToString ();
-			accelerationButton.GetComponentInChildren<Text> ().text = "$" + (((int)Mathf.Pow((float)timesBoughtAcceleration, 2) * 150) + 300).ToString ();
+			accelerationButton.GetComponentInChildren<Text> ().text = "$" + (((int)Mathf.Pow(timesBoughtAcceleration, 2) * 150) + 300).ToString ();
 			accelerationLevel.text = "LEVEL " + (timesBoughtAcceleration + 1).ToString ();
 		} else
         {
